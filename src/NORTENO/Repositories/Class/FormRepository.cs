@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+
+using NORTENO.Domain;
+using NORTENO.Helper;
+using static NORTENO.Helper.NativeMethods;
+
+namespace NORTENO.Repositories.Class
+{
+    public class FormRepository : IFormRepository
+    {
+        /// <summary>
+        /// Paints the MDIClient child of the given Access window and keeps it painted by
+        /// subclassing it. Returns false when no such child is found. An empty colour means white.
+        /// </summary>
+        public bool RepaintAccessMDIClient(long accessHwnd, string color)
+        {
+            var iHandle = FindAccessMDIWindowFromAccessHandle(accessHwnd);
+            if (iHandle == IntPtr.Zero) { return false; }
+            if (string.IsNullOrEmpty(color)) { color = "#FFFFFF"; }
+            Color clr = StringHelper.ToColor(color);
+
+            RepaintAFormWithEvents(iHandle, clr);
+
+            return true;
+        }
+
+        public bool RepaintAccessFooter(long accessHwnd, string color)
+        {
+            var iHandle = FindAccessFooterFromAccessHandle(accessHwnd);
+
+            if (iHandle == IntPtr.Zero) { return false; }
+            if (string.IsNullOrEmpty(color)) { color = "#FFFFFF"; }
+            Color clr = StringHelper.ToColor(color);
+
+            RepaintAFormWithEvents(iHandle, clr);
+
+            return true;
+        }
+
+        public bool RepaintAFormWithEvents(long handle, string color)
+        {
+            if (string.IsNullOrEmpty(color)) { color = "#FFFFFF"; }
+            Color clr = StringHelper.ToColor(color);
+
+            return RepaintAFormWithEvents(new IntPtr(handle), clr);
+        }
+
+        /// <summary>
+        /// Colour "#RRGGBB" is reordered into BGR with the alpha in front. For example, "#112233"
+        /// with alpha 255 gives 0xFF332211. A non-empty colour must have at least six hex digits.
+        /// With a colour the flag is 1 (colour key); with none it is 2 (alpha only).
+        /// </summary>
+        public bool MakeWindowTransparent(long hWnd, string hexColour, byte alphaValue)
+        {
+            IntPtr iHandle = new IntPtr(hWnd);
+
+
+            if (iHandle == IntPtr.Zero) { return false; }
+            uint colorValue = 0;
+            if (!string.IsNullOrEmpty(hexColour))
+            {
+                hexColour = hexColour.Replace("#", "");
+                hexColour = $"{hexColour.Substring(4, 2)}{hexColour.Substring(2, 2)}{hexColour.Substring(0, 2)}";
+                colorValue = Convert.ToUInt32($"{alphaValue.ToString("X")}{hexColour}", 16);
+            }
+            // XOR toggles the layered style, so a second call on the same window switches layering
+            // off again.
+            SetWindowLong32(iHandle, GWL_EXSTYLE, GetWindowLong(iHandle, GWL_EXSTYLE) ^ WS_EX_LAYERED);
+            return SetLayeredWindowAttributes(iHandle, colorValue, alphaValue, colorValue == 0 ? 2u : 1u);
+        }
+
+        public long GetAccessMdiHandle(long accessHwnd) => FindAccessMDIWindowFromAccessHandle(accessHwnd).ToInt64();
+
+        public long FindSubFormByClassName(long parentHandle, string className)
+        {
+            // The empty title means only a child with an empty caption matches.
+            var iHandle = NativeMethods.FindWindowEx(new IntPtr(parentHandle), IntPtr.Zero, className, "");
+            return iHandle.ToInt64();
+        }
+
+        /// <summary>
+        /// Window procedure installed on each subclassed window. For a registered window it fills
+        /// WM_PAINT with the stored colour and returns 0. Every other message goes to the previous
+        /// procedure.
+        /// </summary>
+        private int WMReceiver(IntPtr newHandle, int Msg, int wParam, int lParam)
+        {
+            var IntPtrOld = IntPtr.Zero;
+            var well = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == newHandle);
+            if (well != null) IntPtrOld = well.OldWindowProcedure;
+
+            switch (Msg)
+            {
+                //ON_Paint
+                case WM_PAINT:
+                    //use this event to repaint
+                    if (well != null)
+                    {
+                        //Get the window color from the object in the List
+                        try
+                        {
+                            PAINTSTRUCT ps = default(PAINTSTRUCT);
+                            var hdc12 = NativeMethods.BeginPaint(newHandle, out ps);
+                            using (var g12 = Graphics.FromHdc(hdc12))
+                            {
+                                Color clr = well.Color;
+                                // Used when the stored colour is empty.
+                                if (clr.IsEmpty) clr = StringHelper.ToColor("#ff5252");
+                                g12.Clear(clr);
+                            }
+                            NativeMethods.EndPaint(newHandle, ref ps);
+
+                            //Clean up
+                            NativeMethods.ReleaseDC(newHandle, hdc12);
+                            return 0;
+                        }
+                        catch (Exception) { throw; }
+                    }
+                    break;
+            }
+            return NativeMethods.CallWindowProc(IntPtrOld, newHandle, (uint)Msg, wParam, lParam);
+        }
+
+        #region Helper Methods
+
+        private IntPtr FindSubFormByClassName(IntPtr parentHandle, string className)
+        {
+            var iHandle = NativeMethods.FindWindowEx(parentHandle, IntPtr.Zero, className, "");
+            return iHandle;
+        }
+
+        private IntPtr FindAccessMDIWindowFromAccessHandle(long accessHwnd)
+        {
+            IntPtr iHandle = new IntPtr(accessHwnd);
+            if (iHandle == IntPtr.Zero) { return iHandle; }
+            return FindSubFormByClassName(iHandle, "MDIClient");
+        }
+        private IntPtr FindAccessFooterFromAccessHandle(long accessHwnd)
+        {
+            IntPtr iHandle = new IntPtr(accessHwnd);
+            if (iHandle == IntPtr.Zero) { return iHandle; }
+            return FindSubFormByClassName(iHandle, "MsoCommandBarDock");
+        }
+        #endregion
+
+        private bool RepaintAFormWithEvents(IntPtr handle, Color color)
+        {
+
+            //Check the handle
+            if (handle == IntPtr.Zero) { return false; }
+            //get the size
+            RECT r;
+            // The rectangle is fetched but not used afterwards.
+            GetWindowRect(handle, out r);
+            try
+            {
+                var hdc = NativeMethods.GetWindowDC(handle);
+                using (var g = Graphics.FromHdc(hdc))
+                {
+                    //background
+                    g.Clear(color);
+                }
+                NativeMethods.ReleaseDC(handle, hdc);
+            }
+            catch (Exception) { throw; }
+            // Registers the window so that later WM_PAINT messages repaint it, because a one-off
+            // GetWindowDC fill is lost on the next repaint.
+            AddHandleAndColor(handle, color);
+
+            return true;
+        }
+        /// <summary>
+        /// Subclasses a window the first time only. Later calls just update the colour, so the
+        /// original procedure is never overwritten by WMReceiver.
+        /// </summary>
+        private void AddHandleAndColor(IntPtr handle, Color color)
+        {
+            if (PELLELIN_NORTENO.ListOfPaintableWindows == null) { PELLELIN_NORTENO.ListOfPaintableWindows = new List<WindowStructure>(); }
+            if (handle == IntPtr.Zero) { return; }
+
+            if (color.IsEmpty) { color = StringHelper.ToColor("#ff8a80"); }//light red.
+
+            try
+            {
+                //either add and set a new
+                IntPtr IntPtrOld = IntPtr.Zero;
+                NativeMethods.Win32WndProc lnew = null;
+
+                var well = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == handle);
+
+                if (well == null)
+                {
+                    well = new WindowStructure();
+                    lnew = WMReceiver;
+                    IntPtrOld = NativeMethods.SetWindowLong(handle, GWL_WNDPROC, lnew);
+                    well.WindowHandle = handle;
+                    well.Color = color;
+                    well.OldWindowProcedure = IntPtrOld;
+                    // The delegate is stored in the list so it stays reachable while the native
+                    // window still calls it.
+                    well.NewWindowProcedure = lnew;
+
+                    PELLELIN_NORTENO.ListOfPaintableWindows.Add(well);
+                }
+                else
+                {
+                    PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == handle).Color = color;
+                }
+            }
+            catch (Exception) { throw; }
+        }
+    }
+}
