@@ -1,6 +1,5 @@
 using System;
 using NORTENO.Repositories.Class;
-using NORTENO.Repositories.Interface;
 
 
 namespace NORTENO.Repositories

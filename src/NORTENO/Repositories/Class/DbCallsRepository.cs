@@ -203,7 +203,7 @@ namespace NORTENO.Repositories.Class
                         // used unchanged.
                         if (saveAs != Path.GetFullPath(saveAs))
                             saveAs = string.Format("{0}\\{1}", AppHelper.AssemblyPath(),
-                                saveAs.ToFileName());
+                                saveAs.SanitaizeFileName());
 
                         File.WriteAllText(saveAs, json);
                     }

@@ -66,9 +66,8 @@ namespace NORTENO.Repositories.Class
                 hexColour = $"{hexColour.Substring(4, 2)}{hexColour.Substring(2, 2)}{hexColour.Substring(0, 2)}";
                 colorValue = Convert.ToUInt32($"{alphaValue.ToString("X")}{hexColour}", 16);
             }
-            // XOR toggles the layered style, so a second call on the same window switches layering
-            // off again.
-            SetWindowLong32(iHandle, GWL_EXSTYLE, GetWindowLong(iHandle, GWL_EXSTYLE) ^ WS_EX_LAYERED);
+            // OR sets the layered style, so a second call on the same window keeps it layered.
+            SetWindowLong32(iHandle, GWL_EXSTYLE, GetWindowLong(iHandle, GWL_EXSTYLE) | WS_EX_LAYERED);
             return SetLayeredWindowAttributes(iHandle, colorValue, alphaValue, colorValue == 0 ? 2u : 1u);
         }
 

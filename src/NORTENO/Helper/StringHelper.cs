@@ -1,0 +1,15 @@
+using System.Drawing;
+using Newtonsoft.Json;
+
+namespace NORTENO.Helper
+{
+    public static class StringHelper
+    {
+        /// <summary>
+        /// "#RRGGBB" or a colour name such as "Red"; empty gives Color.Empty.
+        /// </summary>
+        public static Color ToColor(this string colour) => ColorTranslator.FromHtml(colour ?? "");
+
+        public static string ToJson(this object value) => JsonConvert.SerializeObject(value);
+    }
+}
