@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNet.SignalR.Client;
-using NORTENO.Repositories.Library;
 using Newtonsoft.Json;
 
 namespace NORTENO.Repositories.Class
@@ -72,9 +71,8 @@ namespace NORTENO.Repositories.Class
             try
             {
                 var rawMessage = JsonConvert.DeserializeObject<ccms_chat.Domain.Toast>(receivedMessage);
-                // A sender prefix is added only when HideMyName is true, for example "anna:
-                // hello".
-                string rawMessageMain = rawMessage.HideMyName ? rawMessage.From + ": " : "";
+                // A sender prefix is added unless HideMyName is true, for example "anna: hello".
+                string rawMessageMain = rawMessage.HideMyName ? "" : rawMessage.From + ": ";
 
                 // This exact text sent to this user is a control message that stops the connection
                 // instead of showing a toast.

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using NORTENO.Domain;
 using NORTENO.Helper;
-using NORTENO.Properties;
-using NORTENO.Repositories.Library;
 using NORTENO.Views;
 using Application = System.Windows.Forms.Application;
 using MessageBox = System.Windows.Forms.MessageBox;
@@ -65,16 +63,15 @@ namespace NORTENO.Repositories.Class
             using (var DialogWindow = new frmCalendar())
             {
                 DialogWindow.ShowDialog();
-                // This returns the current time, not the date picked in the calendar.
-                return DateTime.Now;
+                // The date picked in the calendar, today when none was picked.
+                return DialogWindow.SelectedDate;
 
             }
         }
 
         public int ShowConfirmRich(string caption, string message, string buttonTextForYes, string buttonTextForNo)
         {
-            // Null or empty arguments are given default text. Only the caption is actually passed
-            // on to the form.
+            // Null or empty arguments are given default text before they are passed on to the form.
             if (string.IsNullOrEmpty(caption)) caption = "Confirm";
             if (string.IsNullOrEmpty(message)) message = "Please confirm whether you want to proceed.";
             if (string.IsNullOrEmpty(buttonTextForYes)) buttonTextForYes = "Yes";
@@ -86,6 +83,9 @@ namespace NORTENO.Repositories.Class
                 DialogWindow.ShowInTaskbar = true;
                 DialogWindow.StartPosition = FormStartPosition.CenterParent;
                 DialogWindow.DialogCaption.Text = caption;
+                DialogWindow.DialogMessage.Text = message;
+                DialogWindow.ButtonYes.Text = buttonTextForYes;
+                DialogWindow.ButtonNo.Text = buttonTextForNo;
 
                 DialogWindow.ShowDialog();
                 return (int)DialogWindow.DialogResult;
@@ -235,9 +235,10 @@ namespace NORTENO.Repositories.Class
 
         public void CloseAllProgressBars()
         {
-            // This goes through a shared list of dialog handles. Entries that do not belong to a
-            // progress bar are ignored by the catch in CloseProgressBar.
-            foreach (IntPtr arr in PELLELIN_NORTENO.DialogBoxList)
+            // This goes through a copy of the shared list of dialog handles, since each bar leaves
+            // the list as it closes. Entries that do not belong to a progress bar are ignored by the
+            // catch in CloseProgressBar.
+            foreach (IntPtr arr in PELLELIN_NORTENO.DialogBoxList.ToArray())
             {
                 CloseProgressBar(arr.ToInt64());
             }
