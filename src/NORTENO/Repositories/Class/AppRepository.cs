@@ -169,11 +169,13 @@ namespace NORTENO.Repositories.Class
         /// </summary>
         public string SaveClipboardToImage(string path, string FileName, string ImageType)
         {
-            if (!Clipboard.ContainsImage()) return "";
-            var fullPath = Path.Combine(path, $"{FileName}.{ImageType.TrimStart('.')}");
-            using (var image = Clipboard.GetImage())
+            using (var image = Clipboard.ContainsImage() ? Clipboard.GetImage() : null)
+            {
+                if (image == null) return "";
+                var fullPath = Path.Combine(path, $"{FileName}.{ImageType.TrimStart('.')}");
                 File.WriteAllBytes(fullPath, Encode(image, FormatOf(ImageType), 100));
-            return fullPath;
+                return fullPath;
+            }
         }
 
         public string PadLeft(string Input, int Length, string PaddingChar) =>
