@@ -78,10 +78,11 @@ END//
 CREATE FUNCTION FN_CCMS_LOGIN_UPDATE_FAILED_ATTEMPT(p_user_name VARCHAR(100)) RETURNS TINYINT
 MODIFIES SQL DATA
 BEGIN
-  UPDATE ccms_users SET failed_attempts = failed_attempts + 1, locked = (locked OR failed_attempts + 1 >= 3)
+  UPDATE ccms_users SET failed_attempts = failed_attempts + 1, locked = (locked OR failed_attempts >= 3)
   WHERE user_name = p_user_name;
   RETURN ROW_COUNT() > 0;
 END//
+-- (MariaDB assigns left to right, so the lock test above reads the count already raised.)
 
 CREATE FUNCTION FN_CCMS_USER_IS_LOCKED(p_user_name VARCHAR(100)) RETURNS TINYINT
 READS SQL DATA
