@@ -2,7 +2,7 @@
 """Stand-in for the chat server's ASP.NET SignalR 2 hub "ChatHub" (the server packages are not served).
 
 Speaks the SignalR 2 HTTP protocol that Microsoft.AspNet.SignalR.Client uses (negotiate, connect,
-reconnect, start, send, poll, ping, abort; server-sent events and long polling) and does the hub's
+reconnect, start, send, poll, ping, abort, over long polling) and does the hub's
 work: FN_REGISTER_ME(user, connectionId) remembers the user, Logout(user, connectionId) forgets it,
 SendJSON(json) sends "SendJSON" with that json to every connection, and Send(user, text) sends
 "SendJSON" with a ccms_chat Toast from that user to "all".
@@ -54,6 +54,8 @@ def invoke(conn_id, call):
 
 
 class Handler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
     def log_message(self, *args):
         pass
 
@@ -81,18 +83,9 @@ class Handler(BaseHTTPRequestHandler):
                         "TransportConnectTimeout": 5.0, "LongPollDelay": 0.0})
         elif conn is None:
             self.send_error(404, "Unknown connection")
-        elif action in ("connect", "reconnect") and query.get("transport") == "serverSentEvents":
-            self.send_response(200)
-            self.send_header("Content-Type", "text/event-stream")
-            self.send_header("Cache-Control", "no-cache")
-            self.end_headers()
-            self.wfile.write(b"data: initialized\n\n")
-            self.wfile.flush()
-            while conn["open"]:
-                message = take(conn, 10)
-                if message["M"]:
-                    self.wfile.write(("data: %s\n\n" % json.dumps(message)).encode())
-                    self.wfile.flush()
+        elif query.get("transport") != "longPolling":
+            # Only long polling is spoken here: the client falls back to it at once.
+            self.send_error(400, "Only the longPolling transport is supported")
         elif action in ("connect", "reconnect"):
             self.reply({"C": "d-%d" % cursor[0], "S": 1, "M": []})
         elif action == "poll":
