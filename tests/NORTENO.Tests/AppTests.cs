@@ -87,6 +87,8 @@ namespace NORTENO.Tests
             Assert.Null(App.PictureFromUrl(url, false, false));
             using (var saved = Load(App.PictureFromUrlP(url))) Assert.Equal(new Size(40, 30), saved.Size);
             Assert.Equal("", App.PictureFromUrlP("http://127.0.0.1:1/none.png", true, "", false));
+            Assert.True(Ui.Pump(() => Application.OpenForms.OfType<FrmToast>().Any()));
+            Ui.CloseToasts();
         }
 
         [Fact]

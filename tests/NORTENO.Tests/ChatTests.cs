@@ -58,6 +58,7 @@ namespace NORTENO.Tests
             Assert.True(Toast("You've been disconnected.."));
             Assert.False(Toast("bob: <BYE>!!<BYE>.", 300));
             bob.Stop();
+            Ui.CloseToasts();
         }
 
         private static ccms_chat.Domain.Toast Take(BlockingCollection<ccms_chat.Domain.Toast> received, Func<ccms_chat.Domain.Toast, bool> match)

@@ -45,6 +45,16 @@ namespace NORTENO.Tests
             return done();
         }
 
+        /// <summary>
+        /// Closes every toast and waits until they are gone: under Mono, libgdiplus is not safe
+        /// for toasts drawing on their threads while a test draws on its own.
+        /// </summary>
+        public static void CloseToasts()
+        {
+            NORTENO.Repositories.Repository.Notification.RemoveAllNotifications();
+            Pump(() => !Application.OpenForms.OfType<NORTENO.Repositories.FrmToast>().Any());
+        }
+
         public static string Setting(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
     }
 }
