@@ -81,5 +81,5 @@ pkill -f "stubs/upload_api.py" 2>/dev/null || true
 dotnet build tests/NORTENO.Tests -c Release -nologo -v q
 [ -d examples ] && dotnet build examples/Example -c Release -nologo -v q
 export MONO_IOMAP=all
-xvfb-run -a -s "-screen 0 1280x1024x24" mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+xvfb-run -a -s "-screen 0 1280x1024x24" mono ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   tests/NORTENO.Tests/bin/Release/net48/NORTENO.Tests.dll -parallel none -noshadow
