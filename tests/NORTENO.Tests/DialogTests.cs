@@ -102,7 +102,11 @@ namespace NORTENO.Tests
             Assert.Equal(day.ToShortDateString(), Input(InputBoxType.ShortDate, "", pick));
             Assert.Equal(day.ToLongDateString(), Input(InputBoxType.LongDate, "", pick));
             Assert.Equal(day, DateTime.Parse(Input(InputBoxType.DateTime, "", pick)));
-            Assert.Equal("", Input(InputBoxType.Text, "", f => f.Close()));
+            Assert.Equal("", Ui.WithDialog(() => Dialog.InputBox(InputBoxType.Text, "Placed", "", 120, 80), f =>
+            {
+                Assert.Equal(new System.Drawing.Point(120, 80), f.Location);
+                f.Close();
+            }));
         }
 
         [Theory]
