@@ -9,7 +9,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class AppTests
+    public class AppTests : FormsTest
     {
         private static IAppRepository App => Repository.App;
 

@@ -9,7 +9,7 @@ using ZXing;
 
 namespace NORTENO.Tests
 {
-    public class BarcodeTests
+    public class BarcodeTests : FormsTest
     {
         private static Bitmap Load(byte[] png) => new Bitmap(new MemoryStream(png));
 

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class ChatTests
+    public class ChatTests : FormsTest
     {
         private static readonly string Hub = $"http://127.0.0.1:{Ui.Setting("NORTENO_CHAT_PORT", "18082")}/";
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class DatabaseTests
+    public class DatabaseTests : FormsTest
     {
         private static readonly string Db = Ui.Setting("NORTENO_MYSQL", "Server=127.0.0.1;Port=3306;Database=norteno_test;Uid=norteno;Pwd=norteno;SslMode=none");
         private const string DeadServer = "Server=127.0.0.1;Port=1;Database=norteno_test;Uid=norteno;Pwd=norteno;SslMode=none;Connection Timeout=2";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class DialogTests
+    public class DialogTests : FormsTest
     {
         private static IDialogRepository Dialog => Repository.Dialog;
 

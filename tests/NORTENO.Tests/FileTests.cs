@@ -7,7 +7,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class FileTests
+    public class FileTests : FormsTest
     {
         private const string User = "nortenoftp";
         private static readonly int Port = int.Parse(Ui.Setting("NORTENO_FTP_PORT", "18021"));

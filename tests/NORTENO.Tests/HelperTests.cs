@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class HelperTests
+    public class HelperTests : FormsTest
     {
         [Theory]
         [InlineData("2026-12-14", "2026-12-21", 6)]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace NORTENO.Tests
 {
-    public class ProgressAndToastTests
+    public class ProgressAndToastTests : FormsTest
     {
         private static IDialogRepository Dialog => Repository.Dialog;
 
@@ -58,7 +58,8 @@ namespace NORTENO.Tests
 
             Assert.Equal(destination, Dialog.DownloadAFile(url, destination, true, true));
             Assert.True(Ui.Pump(() => File.Exists(destination) && new FileInfo(destination).Length == bytes.Length
-                && !Application.OpenForms.OfType<FrmProgressBarGeneral>().Any()));
+                && !Application.OpenForms.OfType<FrmProgressBarGeneral>().Any()),
+                $"file: {File.Exists(destination)}, bars: {string.Join(",", Application.OpenForms.OfType<FrmProgressBarGeneral>().Select(b => b.DialogCaption.Text + "|" + b.DialogMessage.Text + "|" + b.DialogProgress.Value))}");
             Assert.Equal(bytes, File.ReadAllBytes(destination));
         }
 

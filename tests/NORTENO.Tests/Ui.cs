@@ -57,4 +57,14 @@ namespace NORTENO.Tests
 
         public static string Setting(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
     }
+
+    /// <summary>
+    /// Mono posts every WindowsFormsSynchronizationContext through one control, made on the thread
+    /// that first touches the type. Each test class touches it on the test thread before any toast
+    /// or background form can, so what is posted there (a download's progress) is pumped.
+    /// </summary>
+    public abstract class FormsTest
+    {
+        protected FormsTest() => SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+    }
 }

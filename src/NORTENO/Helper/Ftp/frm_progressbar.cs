@@ -18,6 +18,9 @@ namespace NORTENO.Helper.Ftp
         public string mResult;
 
         private readonly ProgressBar _progress = new ProgressBar { Dock = DockStyle.Bottom, Height = 22 };
+        private readonly Timer _timer = new Timer { Interval = 100 };
+        private Task<string> _upload;
+        private double _fileProgress;
 
         public frm_progressbar()
         {
@@ -27,12 +30,26 @@ namespace NORTENO.Helper.Ftp
             ClientSize = new Size(320, 60);
             Controls.Add(new Label { Text = "Upload in progress", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
             Controls.Add(_progress);
+            _timer.Tick += ShowProgress;
         }
 
-        protected override async void OnShown(EventArgs e)
+        protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            mResult = await Task.Run(() => Upload());
+            _upload = Task.Run(() => Upload());
+            _timer.Start();
+        }
+
+        /// <summary>
+        /// Runs on the form's own thread: shows the transfer's progress, and closes the form once
+        /// the upload has ended.
+        /// </summary>
+        private void ShowProgress(object sender, EventArgs e)
+        {
+            _progress.Value = Math.Min(100, (int)(_fileProgress * 100));
+            if (!_upload.IsCompleted) return;
+            _timer.Stop();
+            mResult = _upload.Result;
             Close();
         }
 
@@ -42,8 +59,7 @@ namespace NORTENO.Helper.Ftp
             {
                 using (var session = new Session())
                 {
-                    session.FileTransferProgress += (s, p) =>
-                        BeginInvoke(new Action(() => _progress.Value = (int)(p.FileProgress * 100)));
+                    session.FileTransferProgress += (s, p) => _fileProgress = p.FileProgress;
                     session.Open(mSessionOptions);
                     session.PutFiles(mFTP_SETTINGS.LocalFileName, mFTP_SETTINGS.RemoteLocation).Check();
                     return "true";
