@@ -10,6 +10,11 @@ namespace NORTENO.Helper
         /// </summary>
         public static Color ToColor(this string colour) => ColorTranslator.FromHtml(colour ?? "");
 
+        /// <summary>
+        /// An empty colour keeps the default: fallback is used in its place.
+        /// </summary>
+        public static Color ToColor(this string colour, string fallback) => ToColor(string.IsNullOrEmpty(colour) ? fallback : colour);
+
         public static string ToJson(this object value) => JsonConvert.SerializeObject(value);
     }
 }

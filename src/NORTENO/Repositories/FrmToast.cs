@@ -35,8 +35,8 @@ namespace NORTENO.Repositories
             TopMost = true;
             StartPosition = FormStartPosition.Manual;
             Size = new Size(300, 80);
-            BackColor = string.IsNullOrEmpty(bgColour) ? StringHelper.ToColor(BootstrapColours.success) : StringHelper.ToColor(bgColour);
-            MessageLabel.ForeColor = string.IsNullOrEmpty(fontColour) ? Color.White : StringHelper.ToColor(fontColour);
+            BackColor = StringHelper.ToColor(bgColour, BootstrapColours.success);
+            MessageLabel.ForeColor = StringHelper.ToColor(fontColour, BootstrapColours.WHITE);
             MessageLabel.Font = new Font("Arial", 11);
             MessageLabel.Text = message;
             MessageLabel.Click += (s, e) => Close();

@@ -44,8 +44,8 @@ namespace NORTENO.Views
             {
                 Text = title, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
                 Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(themeColour) ? BootstrapColours.success_dark : themeColour),
-                ForeColor = StringHelper.ToColor(string.IsNullOrEmpty(themeForeColour) ? BootstrapColours.WHITE : themeForeColour),
+                BackColor = StringHelper.ToColor(themeColour, BootstrapColours.success_dark),
+                ForeColor = StringHelper.ToColor(themeForeColour, BootstrapColours.WHITE),
             };
             var info = new Label { Text = message, Bounds = new Rectangle(10, 44, 460, 30) };
             var done = new Button { Text = doneButtonCaption, Size = new Size(90, 30), Location = new Point(380, 310) };

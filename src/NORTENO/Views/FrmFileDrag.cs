@@ -54,8 +54,8 @@ namespace NORTENO.Views
             {
                 Text = _options.MessageToUser, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
                 Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(themeBg) ? BootstrapColours.primary : themeBg),
-                ForeColor = StringHelper.ToColor(string.IsNullOrEmpty(themeForeColour) ? BootstrapColours.WHITE : themeForeColour),
+                BackColor = StringHelper.ToColor(themeBg, BootstrapColours.primary),
+                ForeColor = StringHelper.ToColor(themeForeColour, BootstrapColours.WHITE),
             };
             var dropText = new Label
             {

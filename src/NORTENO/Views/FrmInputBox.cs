@@ -40,8 +40,8 @@ namespace NORTENO.Views
             {
                 Text = Title, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
                 Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeBg) ? BootstrapColours.primary : ThemeBg),
-                ForeColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeForeColour) ? BootstrapColours.WHITE : ThemeForeColour),
+                BackColor = StringHelper.ToColor(ThemeBg, BootstrapColours.primary),
+                ForeColor = StringHelper.ToColor(ThemeForeColour, BootstrapColours.WHITE),
             };
             var message = new Label { Text = Type == InputBoxType.DropDown ? "" : Message, Bounds = new Rectangle(10, 44, 340, 36) };
 

@@ -20,14 +20,14 @@ namespace NORTENO.Views
             StartPosition = FormStartPosition.CenterScreen;
             MaximizeBox = MinimizeBox = false;
             ClientSize = new Size(420, 180);
-            BackColor = StringHelper.ToColor(string.IsNullOrEmpty(bodyBg) ? BootstrapColours.WHITE : bodyBg);
+            BackColor = StringHelper.ToColor(bodyBg, BootstrapColours.WHITE);
 
             var header = new Label
             {
                 Text = caption, Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleLeft,
                 Padding = new Padding(10, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeBg) ? BootstrapColours.primary : ThemeBg),
-                ForeColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeForeColour) ? BootstrapColours.WHITE : ThemeForeColour),
+                BackColor = StringHelper.ToColor(ThemeBg, BootstrapColours.primary),
+                ForeColor = StringHelper.ToColor(ThemeForeColour, BootstrapColours.WHITE),
             };
             var body = new Label { Text = message, Bounds = new Rectangle(12, 50, 396, 80), Font = new Font("Arial", 10) };
             Controls.Add(body);

@@ -27,19 +27,19 @@ namespace NORTENO.Views
             {
                 Text = "Are you sure?", Dock = DockStyle.Top, Height = 50, TextAlign = ContentAlignment.MiddleCenter,
                 Font = new Font("Arial", 12, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeBg) ? BootstrapColours.primary : ThemeBg),
-                ForeColor = StringHelper.ToColor(string.IsNullOrEmpty(ThemeForeColour) ? BootstrapColours.WHITE : ThemeForeColour),
+                BackColor = StringHelper.ToColor(ThemeBg, BootstrapColours.primary),
+                ForeColor = StringHelper.ToColor(ThemeForeColour, BootstrapColours.WHITE),
             };
             var yes = new Button
             {
                 Text = "Yes", DialogResult = DialogResult.Yes, Bounds = new Rectangle(40, 65, 100, 32), FlatStyle = FlatStyle.Flat,
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(PositiveColour) ? BootstrapColours.success : PositiveColour),
+                BackColor = StringHelper.ToColor(PositiveColour, BootstrapColours.success),
                 ForeColor = Color.White,
             };
             var no = new Button
             {
                 Text = "No", DialogResult = DialogResult.No, Bounds = new Rectangle(160, 65, 100, 32), FlatStyle = FlatStyle.Flat,
-                BackColor = StringHelper.ToColor(string.IsNullOrEmpty(NegativeColour) ? BootstrapColours.danger : NegativeColour),
+                BackColor = StringHelper.ToColor(NegativeColour, BootstrapColours.danger),
                 ForeColor = Color.White,
             };
             Controls.AddRange(new Control[] { header, yes, no });

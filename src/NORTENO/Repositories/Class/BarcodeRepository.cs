@@ -13,6 +13,6 @@ namespace NORTENO.Repositories.Class
         public byte[] CreateBarcode(BarcodeHelper.Symbology symbology, string barcodeData, int width, int height, float multiplier,
             string barcodeColour, bool showLabel, BarcodeLabelPosition labelPosition) =>
             BarcodeHelper.CreateBarcode(symbology, barcodeData, width, height, multiplier,
-                StringHelper.ToColor(string.IsNullOrEmpty(barcodeColour) ? "#000000" : barcodeColour), showLabel, labelPosition);
+                StringHelper.ToColor(barcodeColour, "#000000"), showLabel, labelPosition);
     }
 }
