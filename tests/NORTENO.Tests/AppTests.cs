@@ -43,6 +43,7 @@ namespace NORTENO.Tests
             Assert.EndsWith(".gif", gif);
             using (var image = Load(gif)) Assert.Equal(ImageFormat.Gif.Guid, image.RawFormat.Guid);
             Assert.Equal(png, App.ImageToByte(path));
+            using (var image = Load(App.ByteToImage(png, path, false, 60, "png"))) Assert.Equal(ImageFormat.Png.Guid, image.RawFormat.Guid);
         }
 
         [Fact]
@@ -86,6 +87,8 @@ namespace NORTENO.Tests
             using (var jpeg = Load(App.PictureFromUrl(url, false, true, 40))) Assert.Equal(ImageFormat.Jpeg.Guid, jpeg.RawFormat.Guid);
             Assert.Null(App.PictureFromUrl(url, false, false));
             using (var saved = Load(App.PictureFromUrlP(url))) Assert.Equal(new Size(40, 30), saved.Size);
+            File.WriteAllText(file, "not an image");
+            Assert.Equal("", App.PictureFromUrlP(url, false, "", false));
             Assert.Equal("", App.PictureFromUrlP("http://127.0.0.1:1/none.png", true, "", false));
             Assert.True(Ui.Pump(() => Application.OpenForms.OfType<FrmToast>().Any()));
             Ui.CloseToasts();

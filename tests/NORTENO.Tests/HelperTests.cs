@@ -16,6 +16,7 @@ namespace NORTENO.Tests
         [InlineData("2026-12-19", "2026-12-20", 0)]
         [InlineData("2026-12-14", "2026-12-27", 10)]
         [InlineData("2026-12-21", "2026-12-14", 6)]
+        [InlineData("2026-12-14 18:00", "2026-12-21 09:00", 6)]
         public void CountsWorkingDaysInEitherOrder(string start, string end, int expected) =>
             Assert.Equal(expected, DateHelper.GetCountWorkingDays(DateTime.Parse(start), DateTime.Parse(end)));
 

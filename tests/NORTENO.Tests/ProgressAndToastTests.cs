@@ -35,6 +35,8 @@ namespace NORTENO.Tests
             Assert.DoesNotContain(new IntPtr(handle), PELLELIN_NORTENO.DialogBoxList);
             Assert.Equal(handle, Dialog.SetProgressBar(handle, 3, "", 0));
             Assert.Equal(0, Dialog.SetProgressBar(0, 3, "", 0));
+            var selfClosing = Dialog.OpenProgressBar("Auto", "", 2, true, "", "", "", "");
+            Assert.Equal(0, Dialog.SetProgressBar(selfClosing, 2, "", 0));
         }
 
         [Fact]

@@ -23,9 +23,9 @@ namespace NORTENO.Helper
 
 			int wholeWeekendsDayPerWeek = 5; // Wort Days 'Monday', 'Tuesday', 'Wednesday', 'Thursday', 'Friday'
 
-			// 5 days for each whole week, plus the digit at 7 * start weekday + end weekday, with
-			// Monday as 0; Monday to Wednesday reads index 2.
-			return (wholeWeekendsDayPerWeek * ((int)(endDate - startDate).TotalDays / 7)) + int.Parse(TOTAL_MATRIX.Substring(7 * (((int)startDate.DayOfWeek + 6) % 7) + ((int)endDate.DayOfWeek + 6) % 7, 1));
+			// 5 days for each whole week between the two calendar dates (times of day aside), plus
+			// the digit at 7 * start weekday + end weekday, with Monday as 0; Monday to Wednesday reads index 2.
+			return (wholeWeekendsDayPerWeek * ((int)(endDate.Date - startDate.Date).TotalDays / 7)) + int.Parse(TOTAL_MATRIX.Substring(7 * (((int)startDate.DayOfWeek + 6) % 7) + ((int)endDate.DayOfWeek + 6) % 7, 1));
 		}
     }
 }

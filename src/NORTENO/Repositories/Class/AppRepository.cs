@@ -20,8 +20,8 @@ namespace NORTENO.Repositories.Class
 
         /// <summary>
         /// Writes the bytes to saveLocation (a temp file when empty) and returns the path. useCache
-        /// returns an existing file untouched; quality below 100 re-encodes as JPEG; newExtension
-        /// converts to that format and extension.
+        /// returns an existing file untouched; newExtension converts to that format and extension,
+        /// at that quality where the format takes one; else quality below 100 re-encodes as JPEG.
         /// </summary>
         public string ByteToImage(byte[] byteArrayIn, string saveLocation, bool useCache, int quality = 100, string newExtension = "")
         {
@@ -34,10 +34,10 @@ namespace NORTENO.Repositories.Class
                     saveLocation = Path.ChangeExtension(saveLocation, newExtension.TrimStart('.'));
                 if (useCache && File.Exists(saveLocation)) return saveLocation;
 
-                if (quality < 100)
+                if (!string.IsNullOrEmpty(newExtension))
+                    File.WriteAllBytes(saveLocation, Encode(image, FormatOf(newExtension), quality));
+                else if (quality < 100)
                     File.WriteAllBytes(saveLocation, Encode(image, ImageFormat.Jpeg, quality));
-                else if (!string.IsNullOrEmpty(newExtension))
-                    File.WriteAllBytes(saveLocation, Encode(image, FormatOf(newExtension), 100));
                 else
                     File.WriteAllBytes(saveLocation, byteArrayIn);
             }
@@ -157,7 +157,12 @@ namespace NORTENO.Repositories.Class
         public string PictureFromUrlP(string url, bool showError = false, string saveLocation = "", bool useCache = true, int quality = 100)
         {
             var bytes = PictureFromUrl(url, showError, useCache, quality);
-            return bytes == null ? "" : ByteToImage(bytes, saveLocation, false);
+            try { return bytes == null ? "" : ByteToImage(bytes, saveLocation, false); }
+            catch (Exception ex)
+            {
+                if (showError) _notification.ShowError(ex.Message, 3000);
+                return "";
+            }
         }
 
         public string StringFormat(string iString, params object[] iParams) => string.Format(iString, iParams);

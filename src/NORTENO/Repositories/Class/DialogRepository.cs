@@ -208,7 +208,8 @@ namespace NORTENO.Repositories.Class
                     // Empty colours are passed to RePaint on every update, so RePaint decides
                     // whether the current theme is kept.
                     p.RePaint(themeBg, titleForeColour, bodyBg, pBarColour);
-                    return p.Handle.ToInt64();
+                    // The bar's own AutoClose may have closed it at the maximum.
+                    return p.IsDisposed ? 0 : p.Handle.ToInt64();
                 }
             }
             catch (Exception)
