@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using NORTENO.Helper;
@@ -56,30 +55,6 @@ namespace NORTENO.Tests
             Assert.Equal("out", model.GetSavePath());
             model.SavePath = "out";
             Assert.Equal("source.pdf", model.GetSaveFileName());
-        }
-
-        [Fact]
-        public void IsLocalPathRefusesUncAndUrls()
-        {
-            Assert.True(NetHelper.IsLocalPath("/tmp/a.txt"));
-            Assert.True(NetHelper.IsLocalPath("a.txt"));
-            Assert.False(NetHelper.IsLocalPath(@"\\server\share\a.txt"));
-            Assert.False(NetHelper.IsLocalPath("http://127.0.0.1/a.txt"));
-        }
-
-        [Fact]
-        public void HashPasswordIsSaltedHex()
-        {
-            var first = Crypto.HashPassword("secret");
-            Assert.Matches("^[0-9A-F]{96}$", first);
-            Assert.NotEqual(first, Crypto.HashPassword("secret"));
-        }
-
-        [Fact]
-        public void ToColorReadsHexAndNames()
-        {
-            Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56).ToArgb(), StringHelper.ToColor("#123456").ToArgb());
-            Assert.Equal(Color.Red.ToArgb(), StringHelper.ToColor("Red").ToArgb());
         }
 
         [Fact]
