@@ -24,9 +24,7 @@ if ! mysqladmin ping --silent 2>/dev/null; then
   (mysqld_safe --user=mysql --bind-address=127.0.0.1 >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping --silent 2>/dev/null && break; sleep 1; done
 fi
-# MySql.Data 6.9 can't read the NULL ids of MariaDB's newer collations: the old mode hides them.
 mysql -uroot <<SQL
-SET GLOBAL old_mode = 'UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS';
 DROP DATABASE IF EXISTS norteno_test;
 CREATE DATABASE norteno_test;
 CREATE USER IF NOT EXISTS 'norteno'@'%' IDENTIFIED BY 'norteno';
