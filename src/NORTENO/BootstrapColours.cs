@@ -196,7 +196,7 @@ namespace NORTENO
         public const string INDIGO_LIGHTEN_4 = "#c5cae9";
         public const string INDIGO_LIGHTEN_5 = "#e8eaf6";
         public const string LIGHT_BLUE = "#03a9f4";
-        public const string LIGHT_BLUE_ACCENT_1 = "#l80d8ff";
+        public const string LIGHT_BLUE_ACCENT_1 = "#80d8ff";
         public const string LIGHT_BLUE_ACCENT_2 = "#40c4ff";
         public const string LIGHT_BLUE_ACCENT_3 = "#00b0ff";
         public const string LIGHT_BLUE_ACCENT_4 = "#0091ea";
@@ -284,9 +284,9 @@ namespace NORTENO
         /// suffix.
         /// </summary>
         public const string PURPLE_ACCENT_4 = "#aa00ff";
-        public const string PURPLE_ACCENT_1 = "#d500f9";
+        public const string PURPLE_ACCENT_1 = "#ea80fc";
         public const string PURPLE_ACCENT_2 = "#e040fb";
-        public const string PURPLE_ACCENT_3 = "#ea80fc";
+        public const string PURPLE_ACCENT_3 = "#d500f9";
         public const string PURPLE_DARKEN_1 = "#8e24aa";
         public const string PURPLE_DARKEN_2 = "#7b1fa2";
         public const string PURPLE_DARKEN_3 = "#6a1b9a";

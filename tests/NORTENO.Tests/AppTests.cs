@@ -118,6 +118,7 @@ namespace NORTENO.Tests
             Assert.Equal(0x12 + 256 * 0x34 + 65536 * 0x56, App.ColorHexToAccess("#123456"));
             Assert.Equal("#123456", App.ColorAccessToHex(App.ColorHexToAccess("#123456")));
             Assert.Equal("#FF0000", App.ColorAccessToHex(255));
+            Assert.Equal(0x80 + 256 * 0xD8 + 65536 * 0xFF, App.ColorHexToAccess(BootstrapColours.LIGHT_BLUE_ACCENT_1));
         }
     }
 }
