@@ -19,6 +19,7 @@ namespace NORTENO.Tests
             Assert.Equal("Orders", db.ExecuteScalarString(DatabaseType.MySQL, Db, "SELECT name FROM ccms_apps WHERE uuid = 'app-1'"));
             Assert.True(db.ExecuteNonQuery(DatabaseType.MySQL, Db, "UPDATE ccms_apps SET name = 'Sales' WHERE uuid = 'app-2'"));
             Assert.Equal("Sales", db.ExecuteScalarString(DatabaseType.MySQL, Db, "SELECT name FROM ccms_apps WHERE uuid = 'app-2'"));
+            Assert.Equal("", db.ExecuteScalarString(DatabaseType.MySQL, Db, "SELECT name FROM ccms_apps WHERE uuid = 'missing'"));
             Assert.False(db.ExecuteNonQuery(DatabaseType.MySQL, Db, "UPDATE ccms_apps SET name = 'None' WHERE uuid = 'missing'"));
             Assert.False(db.ExecuteNonQuery(DatabaseType.MySQL, Db, "DROP TABLE IF EXISTS a_table_that_does_not_exist"));
             Assert.Equal("MSSQL not supported", db.ExecuteScalar(DatabaseType.MSSQL, Db, "SELECT 1"));

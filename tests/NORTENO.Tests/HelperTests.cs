@@ -39,7 +39,7 @@ namespace NORTENO.Tests
             new Random(1).NextBytes(bytes);
             File.WriteAllBytes(source, bytes);
             var chunker = new FileChunkClass { LocalFilePath = source };
-            chunker.SplitFile();
+            Assert.True(chunker.SplitFile());
             Assert.Equal(3, chunker.FileParts.Count);
             Assert.EndsWith(".part_3.3", chunker.FileParts[2]);
             Assert.Equal(bytes, chunker.FileParts.SelectMany(File.ReadAllBytes).ToArray());
@@ -55,6 +55,7 @@ namespace NORTENO.Tests
             Assert.Equal("out", model.GetSavePath());
             model.SavePath = "out";
             Assert.Equal("source.pdf", model.GetSaveFileName());
+            Assert.Equal("out", model.GetSavePath());
         }
 
         [Fact]
@@ -82,6 +83,7 @@ namespace NORTENO.Tests
             Assert.Equal("false;jsonSource is missing", db.ImportJSON("", "a.accdb", "t", Domain.ImportOptions.acAppendData, false));
             Assert.Equal("false;Table name is missing", db.ImportJSON("[]", "a.accdb", "", Domain.ImportOptions.acAppendData, false));
             Assert.StartsWith("false;jsonSource is invalid:", db.ImportJSON("[{", "a.accdb", "t", Domain.ImportOptions.acAppendData, false));
+            Assert.StartsWith("false;jsonSource is invalid:", db.ImportJSON("{\"a\":1}", "a.accdb", "t", Domain.ImportOptions.acAppendData, false));
             Assert.Equal("false;No OLEDB Provider found to connect to db", db.ImportJSON("[{\"a\":1}]", "a.accdb", "t", Domain.ImportOptions.acAppendData, false));
             Assert.Equal("false;Source database path missing", db.ExportToJSON("", "t", "", false, false));
             Assert.Equal("false;Source Table/Query name missing", db.ExportToJSON("a.accdb", "", "", false, false));

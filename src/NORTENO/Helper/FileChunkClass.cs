@@ -6,8 +6,8 @@ using System.IO;
 namespace NORTENO.Helper
 {
     /// <summary>
-    /// Splits a file into parts of MaxChunkedFileSize MB in the temp folder. FileParts lists them
-    /// in order.
+    /// Splits a file into parts of MaxFileSizeMB (MaxChunkedFileSize by default) MB in the temp
+    /// folder. FileParts lists them in order.
     /// </summary>
     public class FileChunkClass
     {
@@ -48,8 +48,8 @@ namespace NORTENO.Helper
             bool ok = false;
 
             var finalFileName = this.FileName;
-            // MaxChunkedFileSize must be below 2048, because 2048 × 1048576 overflows int.
-            int splitFileSize = Settings.MaxChunkedFileSize * 1048576;
+            // MaxFileSizeMB must be below 2048, because 2048 × 1048576 overflows int.
+            int splitFileSize = this.MaxFileSizeMB * 1048576;
             byte[] buffer = new byte[512000];
 
             using (FileStream fs = new FileStream(this.LocalFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -88,6 +88,7 @@ namespace NORTENO.Helper
                     }
                     y++;
                 }
+                ok = true;
             }
 
             return ok;

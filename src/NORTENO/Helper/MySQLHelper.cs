@@ -67,11 +67,11 @@ namespace NORTENO.Helper
 
 
         /// <summary>
-        /// Returns the first column of the first row as text.
+        /// Returns the first column of the first row as text, "" when there is no row.
         /// </summary>
         public string ExecuteScalarString(string sql)
         {
-            return this.ExecuteScalar(sql).ToString();
+            return Convert.ToString(this.ExecuteScalar(sql));
         }
         public object ExecuteScalar(string sql)
         {

@@ -50,6 +50,7 @@ namespace NORTENO.Helper
                 }
                 catch (Exception)
                 {
+                    conn.Close();
                     return false;
                 }
             }
@@ -80,6 +81,7 @@ namespace NORTENO.Helper
                 }
                 catch (Exception)
                 {
+                    conn.Close();
                     return false;
                 }
             }
@@ -106,12 +108,12 @@ namespace NORTENO.Helper
                     bld.QuoteSuffix = "]";
                     conn.Open();
                     // The insert command is built here, after the connection is opened, because
-                    // the builder reads the destination schema through the select text.
+                    // the builder reads the destination schema through the select text. The adapter
+                    // keeps that select, so the builder can make the update command when needed.
                     da.InsertCommand = bld.GetInsertCommand();
-                    da.SelectCommand = bld.GetInsertCommand();
                     // The adapter works on a copy, so the caller's row states are left untouched.
-                    // Only rows in the Added state are sent as inserts, so a table whose rows were
-                    // accepted or loaded as unchanged writes nothing.
+                    // Added rows are sent as inserts, Modified and Deleted rows as updates and
+                    // deletes (which need a primary key), and unchanged rows write nothing.
                     var dt = sourceDataTable.Copy();
                     da.Update(dt);
                     conn.Close();
@@ -120,6 +122,7 @@ namespace NORTENO.Helper
             }
             catch (Exception)
             {
+                conn.Close();
                 return false;
             }
         }

@@ -32,7 +32,8 @@ namespace NORTENO.Helper
         public bool SavePathContainsFilename() => Path.HasExtension(SavePath);
 
         /// <summary>
-        /// For C:\out\report.pdf the save name is report.pdf and the save path is C:\out.
+        /// For C:\out\report.pdf the save name is report.pdf and the save path is C:\out; for C:\out
+        /// alone the save path is C:\out.
         /// </summary>
         public string GetSaveFileName()
         {
@@ -42,7 +43,7 @@ namespace NORTENO.Helper
             return SourceFileName;
         }
 
-        public string GetSavePath() => Path.GetDirectoryName(SavePath);
+        public string GetSavePath() => SavePathContainsFilename() ? Path.GetDirectoryName(SavePath) : SavePath;
 
     }
 

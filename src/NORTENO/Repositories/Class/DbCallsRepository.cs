@@ -34,9 +34,9 @@ namespace NORTENO.Repositories.Class
 
             try
             {
-                // Parsed once only to reject malformed JSON early with the parser's message; the
-                // parsed value is discarded.
-                dynamic temp = JsonConvert.DeserializeObject(jsonSource);
+                // Parsed once as a table only to reject malformed JSON, or JSON that is not an
+                // array of flat objects, early with the parser's message; the value is discarded.
+                dynamic temp = JsonConvert.DeserializeObject(jsonSource, typeof(DataTable));
             }
             catch (Exception ex)
             {
@@ -225,7 +225,7 @@ namespace NORTENO.Repositories.Class
 
         public string ExecuteScalarString(DatabaseType dbType, string connectionString, string sql)
         {
-            return ExecuteScalar(dbType, connectionString, sql).ToString();
+            return Convert.ToString(ExecuteScalar(dbType, connectionString, sql));
         }
 
         public object ExecuteScalar(DatabaseType dbType, string connectionString, string sql)

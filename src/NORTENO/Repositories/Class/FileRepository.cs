@@ -324,7 +324,8 @@ namespace NORTENO.Repositories.Class
         {
             try
             {
-                byte[] fileContents = File.ReadAllBytes(model.ChunkedFilePath);
+                // A cancel request carries no chunk, so it sends an empty file part.
+                byte[] fileContents = model.CancelUpload ? new byte[0] : File.ReadAllBytes(model.ChunkedFilePath);
 
                 var clientHandler = new HttpClientHandler
                 {
