@@ -59,10 +59,10 @@ namespace NORTENO.Tests
             var url = $"http://127.0.0.1:{Ui.Setting("NORTENO_HTTP_PORT", "18081")}/download.bin";
 
             Assert.Equal(destination, Dialog.DownloadAFile(url, destination, true, true));
-            Assert.True(Ui.Pump(() => File.Exists(destination) && new FileInfo(destination).Length == bytes.Length
-                && !Application.OpenForms.OfType<FrmProgressBarGeneral>().Any()),
-                $"file: {File.Exists(destination)}, bars: {string.Join(",", Application.OpenForms.OfType<FrmProgressBarGeneral>().Select(b => b.DialogCaption.Text + "|" + b.DialogMessage.Text + "|" + b.DialogProgress.Value))}");
             Assert.Equal(bytes, File.ReadAllBytes(destination));
+            Assert.True(Ui.Pump(() => !Application.OpenForms.OfType<FrmProgressBarGeneral>().Any()));
+            Assert.Equal("", Dialog.DownloadAFile(url.Replace("download", "missing"), destination + ".missing", true, true));
+            Assert.True(Ui.Pump(() => !Application.OpenForms.OfType<FrmProgressBarGeneral>().Any()));
         }
 
         private static FrmToast[] Toasts(string text) =>

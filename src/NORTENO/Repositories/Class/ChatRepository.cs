@@ -235,9 +235,8 @@ namespace NORTENO.Repositories.Class
                 // AnimeDuration and AutoClose are not set here, so receivers get the Toast
                 // defaults for them.
                 string t2 = JsonConvert.SerializeObject(t);
-                 // Invoke is not awaited, so "request sent.." is returned before delivery, and hub
-                 // failures are not caught.
-                 HubProxy.Invoke("SendJSON", t2);
+                // Awaited, so a hub failure is caught below instead of being reported as sent.
+                await HubProxy.Invoke("SendJSON", t2);
             }
             catch (Exception ex)
             {

@@ -1,5 +1,7 @@
 using System;
 using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using NORTENO.Domain;
@@ -111,11 +113,11 @@ namespace NORTENO.Repositories.Class
             int PosX = 0, int PosY = 0, string ThemeBg = "", string ThemeForeColour = "",
             string doneButtonCaption = "Done")
         {
-            // The form is not disposed after ShowDialog, so its handle is released only when the
-            // form is collected.
-            var rForm = new FrmInputBox(Type, Title, Message, PosX, PosY, ThemeBg, ThemeForeColour, doneButtonCaption);
-            rForm.ShowDialog();
-            return rForm.ReturnMessage;
+            using (var rForm = new FrmInputBox(Type, Title, Message, PosX, PosY, ThemeBg, ThemeForeColour, doneButtonCaption))
+            {
+                rForm.ShowDialog();
+                return rForm.ReturnMessage;
+            }
         }
 
         public string ShowDropDownBox(string title, string message, string dbSource, string tableSource, int boundColumn,
@@ -123,14 +125,16 @@ namespace NORTENO.Repositories.Class
             int posX = 0, int posY = 0, string themeColour = "#007E33",
             string themeForeColour = "#FFFFFF", string doneButtonCaption = "Done")
         {
-            var rForm = new FrmDropDownBox(title, message, dbSource, tableSource, boundColumn, columnWidths, isRawSql,
+            using (var rForm = new FrmDropDownBox(title, message, dbSource, tableSource, boundColumn, columnWidths, isRawSql,
                 posX,
                 posY,
                 themeColour,
                 themeForeColour,
-                doneButtonCaption);
-            rForm.ShowDialog();
-            return rForm.ReturnMessage;
+                doneButtonCaption))
+            {
+                rForm.ShowDialog();
+                return rForm.ReturnMessage;
+            }
 
         }
 
@@ -259,8 +263,8 @@ namespace NORTENO.Repositories.Class
             // of the URL.
             if (string.IsNullOrEmpty(destination)) destination = $"{AppHelper.AssemblyPath()}\\{System.IO.Path.GetFileName(url)}";
 
-            // The download is asynchronous, yet the using block disposes the WebClient as soon as
-            // it returns. The returned path may not exist yet.
+            // The download runs asynchronously while this thread pumps its messages, so the bar
+            // follows it and the WebClient is disposed only once it has ended.
             using (var webClient = new WebClient())
             {
                 long ProgressbarId = 0;
@@ -273,9 +277,15 @@ namespace NORTENO.Repositories.Class
                     webClient.DownloadProgressChanged += (sender, e) =>
                         DownloadAFileProgressChanged(sender, e, ProgressbarId);
                 }
-                webClient.DownloadFileAsync(new Uri(url), destination);
-
-                return destination;
+                var download = webClient.DownloadFileTaskAsync(new Uri(url), destination);
+                while (!download.IsCompleted)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                // The bar closes itself at 100; after a failure it is closed here and "" returned.
+                CloseProgressBar(ProgressbarId);
+                return download.Status == TaskStatus.RanToCompletion ? destination : "";
             }
         }
 

@@ -75,8 +75,8 @@ namespace NORTENO.Repositories.Class
 
         public long FindSubFormByClassName(long parentHandle, string className)
         {
-            // The empty title means only a child with an empty caption matches.
-            var iHandle = NativeMethods.FindWindowEx(new IntPtr(parentHandle), IntPtr.Zero, className, "");
+            // A null title matches the class name whatever the child's caption.
+            var iHandle = NativeMethods.FindWindowEx(new IntPtr(parentHandle), IntPtr.Zero, className, null);
             return iHandle.ToInt64();
         }
 
@@ -110,10 +110,8 @@ namespace NORTENO.Repositories.Class
                                 if (clr.IsEmpty) clr = StringHelper.ToColor("#ff5252");
                                 g12.Clear(clr);
                             }
+                            // EndPaint releases the device context that BeginPaint gave.
                             NativeMethods.EndPaint(newHandle, ref ps);
-
-                            //Clean up
-                            NativeMethods.ReleaseDC(newHandle, hdc12);
                             return 0;
                         }
                         catch (Exception) { throw; }
@@ -127,7 +125,7 @@ namespace NORTENO.Repositories.Class
 
         private IntPtr FindSubFormByClassName(IntPtr parentHandle, string className)
         {
-            var iHandle = NativeMethods.FindWindowEx(parentHandle, IntPtr.Zero, className, "");
+            var iHandle = NativeMethods.FindWindowEx(parentHandle, IntPtr.Zero, className, null);
             return iHandle;
         }
 
