@@ -28,25 +28,9 @@ namespace NORTENO.Views
         {
             _boundColumn = boundColumn;
             Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            TopMost = true;
-            BackColor = Color.White;
+            ThemedBox.Prepare(this, posX, posY);
             ClientSize = new Size(480, 350);
-            if (posX != 0 || posY != 0)
-            {
-                StartPosition = FormStartPosition.Manual;
-                Location = new Point(posX, posY);
-            }
-            else StartPosition = FormStartPosition.CenterScreen;
-
-            var header = new Label
-            {
-                Text = title, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
-                Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(themeColour, BootstrapColours.success_dark),
-                ForeColor = StringHelper.ToColor(themeForeColour, BootstrapColours.WHITE),
-            };
+            var header = ThemedBox.Header(title, themeColour, BootstrapColours.success_dark, themeForeColour);
             var info = new Label { Text = message, Bounds = new Rectangle(10, 44, 460, 30) };
             var done = new Button { Text = doneButtonCaption, Size = new Size(90, 30), Location = new Point(380, 310) };
             done.Click += Done;

@@ -37,26 +37,11 @@ namespace NORTENO.Views
                 JsonConvert.PopulateObject(optionalData, _options, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 
             Text = _options.MessageToUser;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            TopMost = true;
+            ThemedBox.Prepare(this, _options.WindowPositionLeft, _options.WindowPositionTop);
             AllowDrop = true;
-            BackColor = Color.White;
             ClientSize = new Size(_options.WindowWith > 0 ? _options.WindowWith : 360, _options.WindowHeight > 0 ? _options.WindowHeight : 260);
-            if (_options.WindowPositionLeft != 0 || _options.WindowPositionTop != 0)
-            {
-                StartPosition = FormStartPosition.Manual;
-                Location = new Point(_options.WindowPositionLeft, _options.WindowPositionTop);
-            }
-            else StartPosition = FormStartPosition.CenterScreen;
 
-            var header = new Label
-            {
-                Text = _options.MessageToUser, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
-                Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(themeBg, BootstrapColours.primary),
-                ForeColor = StringHelper.ToColor(themeForeColour, BootstrapColours.WHITE),
-            };
+            var header = ThemedBox.Header(_options.MessageToUser, themeBg, BootstrapColours.primary, themeForeColour);
             var dropText = new Label
             {
                 Text = _options.DragAndDropText, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter,

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Net.Mail;
 using System.Windows.Forms;
 using NORTENO.Domain;
-using NORTENO.Helper;
 
 namespace NORTENO.Views
 {
@@ -25,24 +24,8 @@ namespace NORTENO.Views
         {
             _type = Type;
             Text = Title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            TopMost = true;
-            BackColor = Color.White;
-            if (PosX != 0 || PosY != 0)
-            {
-                StartPosition = FormStartPosition.Manual;
-                Location = new Point(PosX, PosY);
-            }
-            else StartPosition = FormStartPosition.CenterScreen;
-
-            var header = new Label
-            {
-                Text = Title, Dock = DockStyle.Top, Height = 36, TextAlign = ContentAlignment.MiddleLeft,
-                Padding = new Padding(8, 0, 0, 0), Font = new Font("Arial", 11, FontStyle.Bold),
-                BackColor = StringHelper.ToColor(ThemeBg, BootstrapColours.primary),
-                ForeColor = StringHelper.ToColor(ThemeForeColour, BootstrapColours.WHITE),
-            };
+            ThemedBox.Prepare(this, PosX, PosY);
+            var header = ThemedBox.Header(Title, ThemeBg, BootstrapColours.primary, ThemeForeColour);
             var message = new Label { Text = Type == InputBoxType.DropDown ? "" : Message, Bounds = new Rectangle(10, 44, 340, 36) };
 
             switch (Type)
