@@ -14,8 +14,7 @@ namespace NORTENO.Helper
         {
             newWndProc = new NativeMethods.Win32WndProc(wndProc);
 
-            // -4 selects the window procedure slot of the window.
-            return NativeMethods.SetWindowLong32(handle, -4, newWndProc);
+            return NativeMethods.SetWindowLong32(handle, NativeMethods.GWL_WNDPROC, newWndProc);
         }
 
     }

@@ -85,40 +85,40 @@ namespace NORTENO.Repositories.Class
         /// WM_PAINT with the stored colour and returns 0. Every other message goes to the previous
         /// procedure.
         /// </summary>
-        private int WMReceiver(IntPtr newHandle, int Msg, int wParam, int lParam)
+        private int WMReceiver(IntPtr hWnd, int Msg, int wParam, int lParam)
         {
-            var IntPtrOld = IntPtr.Zero;
-            var well = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == newHandle);
-            if (well != null) IntPtrOld = well.OldWindowProcedure;
+            var oldWndProc = IntPtr.Zero;
+            var window = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == hWnd);
+            if (window != null) oldWndProc = window.OldWindowProcedure;
 
             switch (Msg)
             {
                 //ON_Paint
                 case WM_PAINT:
                     //use this event to repaint
-                    if (well != null)
+                    if (window != null)
                     {
                         //Get the window color from the object in the List
                         try
                         {
                             PAINTSTRUCT ps = default(PAINTSTRUCT);
-                            var hdc12 = NativeMethods.BeginPaint(newHandle, out ps);
-                            using (var g12 = Graphics.FromHdc(hdc12))
+                            var hdc = NativeMethods.BeginPaint(hWnd, out ps);
+                            using (var g = Graphics.FromHdc(hdc))
                             {
-                                Color clr = well.Color;
+                                Color clr = window.Color;
                                 // Used when the stored colour is empty.
                                 if (clr.IsEmpty) clr = StringHelper.ToColor("#ff5252");
-                                g12.Clear(clr);
+                                g.Clear(clr);
                             }
                             // EndPaint releases the device context that BeginPaint gave.
-                            NativeMethods.EndPaint(newHandle, ref ps);
+                            NativeMethods.EndPaint(hWnd, ref ps);
                             return 0;
                         }
                         catch (Exception) { throw; }
                     }
                     break;
             }
-            return NativeMethods.CallWindowProc(IntPtrOld, newHandle, (uint)Msg, wParam, lParam);
+            return NativeMethods.CallWindowProc(oldWndProc, hWnd, (uint)Msg, wParam, lParam);
         }
 
         #region Helper Methods
@@ -183,24 +183,24 @@ namespace NORTENO.Repositories.Class
             try
             {
                 //either add and set a new
-                IntPtr IntPtrOld = IntPtr.Zero;
-                NativeMethods.Win32WndProc lnew = null;
+                IntPtr oldWndProc = IntPtr.Zero;
+                NativeMethods.Win32WndProc newWndProc = null;
 
-                var well = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == handle);
+                var window = PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == handle);
 
-                if (well == null)
+                if (window == null)
                 {
-                    well = new WindowStructure();
-                    lnew = WMReceiver;
-                    IntPtrOld = NativeMethods.SetWindowLong(handle, GWL_WNDPROC, lnew);
-                    well.WindowHandle = handle;
-                    well.Color = color;
-                    well.OldWindowProcedure = IntPtrOld;
+                    window = new WindowStructure();
+                    newWndProc = WMReceiver;
+                    oldWndProc = NativeMethods.SetWindowLong(handle, GWL_WNDPROC, newWndProc);
+                    window.WindowHandle = handle;
+                    window.Color = color;
+                    window.OldWindowProcedure = oldWndProc;
                     // The delegate is stored in the list so it stays reachable while the native
                     // window still calls it.
-                    well.NewWindowProcedure = lnew;
+                    window.NewWindowProcedure = newWndProc;
 
-                    PELLELIN_NORTENO.ListOfPaintableWindows.Add(well);
+                    PELLELIN_NORTENO.ListOfPaintableWindows.Add(window);
                 }
                 else
                 {
