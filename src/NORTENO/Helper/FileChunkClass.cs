@@ -45,8 +45,6 @@ namespace NORTENO.Helper
 
         public bool SplitFile()
         {
-            bool ok = false;
-
             var finalFileName = this.FileName;
             // MaxFileSizeMB must be below 2048, because 2048 × 1048576 overflows int.
             int splitFileSize = this.MaxFileSizeMB * 1048576;
@@ -54,44 +52,42 @@ namespace NORTENO.Helper
 
             using (FileStream fs = new FileStream(this.LocalFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                int i = 0;
+                int totalParts = 0;
 
                 // Total part count. Example: a 25 MB file with 10 MB parts gives 2.5, rounded up
                 // to 3.
                 if (fs.Length < splitFileSize)
-                    i = 1;
+                    totalParts = 1;
                 else
                 {
-                    float f = (float)fs.Length / (float)splitFileSize;
-                    i = (int)Math.Ceiling(f);
+                    totalParts = (int)Math.Ceiling((float)fs.Length / splitFileSize);
                 }
 
-                int y = 0;
+                int partIndex = 0;
                 while (fs.Position < fs.Length)
                 {
                     // Name pattern is "<name>.part_<n>.<total>". Example: report.zip.part_2.3 in
                     // the temp folder.
-                    var partFilename = string.Format(@"{0}.part_{1}.{2}", finalFileName, y + 1, i);
+                    var partFilename = string.Format(@"{0}.part_{1}.{2}", finalFileName, partIndex + 1, totalParts);
                     partFilename = Path.Combine(this.TempFolder, partFilename);
                     this.FileParts.Add(partFilename);
 
-                    using (FileStream s = new FileStream(partFilename, FileMode.Create))
+                    using (FileStream partStream = new FileStream(partFilename, FileMode.Create))
                     {
-                        int x = splitFileSize, c = 0;
-                        // Copies in blocks of up to 512000 bytes until the part is full or the
+                        int remaining = splitFileSize, bytesRead = 0;
+                        // Copies in blocks of up to the buffer's size until the part is full or the
                         // source is exhausted, so only the last part can be smaller.
-                        while (x > 0 && (c = fs.Read(buffer, 0, Math.Min(x, 512000))) > 0)
+                        while (remaining > 0 && (bytesRead = fs.Read(buffer, 0, Math.Min(remaining, buffer.Length))) > 0)
                         {
-                            s.Write(buffer, 0, c);
-                            x -= c;
+                            partStream.Write(buffer, 0, bytesRead);
+                            remaining -= bytesRead;
                         }
                     }
-                    y++;
+                    partIndex++;
                 }
-                ok = true;
             }
 
-            return ok;
+            return true;
         }
     }
 }
