@@ -77,12 +77,12 @@ namespace NORTENO.Helper
         {
             try
             {
-                using (var handle = new MySqlCommand(sql))
+                using (var command = new MySqlCommand(sql))
                 {
-                    handle.Connection = this.connection;
+                    command.Connection = this.connection;
                     try
                     {
-                        return handle.ExecuteScalar();
+                        return command.ExecuteScalar();
                     }
                     catch (Exception)
                     {
@@ -100,14 +100,14 @@ namespace NORTENO.Helper
         {
             try
             {
-                using (var handle = new MySqlCommand(sql))
+                using (var command = new MySqlCommand(sql))
                 {
-                    handle.Connection = this.connection;
+                    command.Connection = this.connection;
                     try
                     {
                         // Returns true only when at least one row was affected. A statement that
                         // affects no rows gives false, not an error.
-                        return handle.ExecuteNonQuery() > 0;
+                        return command.ExecuteNonQuery() > 0;
                     }
                     catch (Exception)
                     {

@@ -73,8 +73,7 @@ namespace NORTENO.Helper
                     conn.Open();
                     // The name is bracket-quoted, so spaces or reserved words in a table name
                     // still form valid SQL.
-                    string createCommandText = string.Format("DROP TABLE {0};", QuoteIdentifier(tableName));
-                    cmd.CommandText = createCommandText;
+                    cmd.CommandText = string.Format("DROP TABLE {0};", QuoteIdentifier(tableName));
                     cmd.ExecuteNonQuery();
                     conn.Close();
                     return true;

@@ -72,7 +72,7 @@ namespace NORTENO.Repositories.Class
             {
                 var rawMessage = JsonConvert.DeserializeObject<ccms_chat.Domain.Toast>(receivedMessage);
                 // A sender prefix is added unless HideMyName is true, for example "anna: hello".
-                string rawMessageMain = rawMessage.HideMyName ? "" : rawMessage.From + ": ";
+                string senderPrefix = rawMessage.HideMyName ? "" : rawMessage.From + ": ";
 
                 // This exact text sent to this user is a control message that stops the connection
                 // instead of showing a toast.
@@ -86,7 +86,7 @@ namespace NORTENO.Repositories.Class
                 // user.
                 if (rawMessage.To.ToLower().Equals(UserName.ToLower()) || rawMessage.To.ToLower().Equals("all"))
                 {
-                    _notification.Show(rawMessageMain + rawMessage.Message,
+                    _notification.Show(senderPrefix + rawMessage.Message,
                         rawMessage.Duration,
                         rawMessage.BackgroundColour,
                         rawMessage.AnimeDuration,
@@ -218,7 +218,7 @@ namespace NORTENO.Repositories.Class
 
             try
             {
-                ccms_chat.Domain.Toast t = new ccms_chat.Domain.Toast
+                ccms_chat.Domain.Toast toast = new ccms_chat.Domain.Toast
                 {
                     From = UserName,
                     To = iTO,
@@ -234,9 +234,8 @@ namespace NORTENO.Repositories.Class
 
                 // AnimeDuration and AutoClose are not set here, so receivers get the Toast
                 // defaults for them.
-                string t2 = JsonConvert.SerializeObject(t);
                 // Awaited, so a hub failure is caught below instead of being reported as sent.
-                await HubProxy.Invoke("SendJSON", t2);
+                await HubProxy.Invoke("SendJSON", JsonConvert.SerializeObject(toast));
             }
             catch (Exception ex)
             {

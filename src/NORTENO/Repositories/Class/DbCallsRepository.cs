@@ -36,7 +36,7 @@ namespace NORTENO.Repositories.Class
             {
                 // Parsed once as a table only to reject malformed JSON, or JSON that is not an
                 // array of flat objects, early with the parser's message; the value is discarded.
-                dynamic temp = JsonConvert.DeserializeObject(jsonSource, typeof(DataTable));
+                JsonConvert.DeserializeObject(jsonSource, typeof(DataTable));
             }
             catch (Exception ex)
             {
@@ -60,7 +60,7 @@ namespace NORTENO.Repositories.Class
             // and the final comma is then removed, giving "[Id] Number, [Name] Text".
             foreach (DataColumn dataTableColumn in dataTable.Columns)
                 fields += String.Format("[{0}] {1}, ", dataTableColumn.ColumnName,
-                    ConvertMsAccessFiledType(dataTableColumn.DataType.Name));
+                    ConvertMsAccessFieldType(dataTableColumn.DataType.Name));
 
             fields = fields.Trim();
             if (fields.EndsWith(","))
@@ -278,7 +278,7 @@ namespace NORTENO.Repositories.Class
             return firstAvailableTask.Result;
         }
 
-        private string ConvertMsAccessFiledType(string systemFieldType)
+        private string ConvertMsAccessFieldType(string systemFieldType)
         {
             if (string.IsNullOrEmpty(systemFieldType))
                 return "";

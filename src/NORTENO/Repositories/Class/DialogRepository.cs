@@ -192,10 +192,9 @@ namespace NORTENO.Repositories.Class
 
             try
             {
-                var pvtr = new IntPtr(handle);
                 // The handle is looked up again on every call. A handle from a closed form gives
                 // null, or the cast fails and the exception is swallowed.
-                var p = (FrmProgressBarGeneral)Control.FromHandle(pvtr);
+                var p = (FrmProgressBarGeneral)Control.FromHandle(new IntPtr(handle));
 
                 if (p != null)
                 {
@@ -228,9 +227,7 @@ namespace NORTENO.Repositories.Class
             if (Handle == 0) return;
             try
             {
-                var pvtr = new IntPtr(Handle);
-
-                var p = (FrmProgressBarGeneral)Control.FromHandle(pvtr);
+                var p = (FrmProgressBarGeneral)Control.FromHandle(new IntPtr(Handle));
                 p?.Close();
             }
             catch (Exception)
@@ -243,9 +240,9 @@ namespace NORTENO.Repositories.Class
             // This goes through a copy of the shared list of dialog handles, since each bar leaves
             // the list as it closes. Entries that do not belong to a progress bar are ignored by the
             // catch in CloseProgressBar.
-            foreach (IntPtr arr in PELLELIN_NORTENO.DialogBoxList.ToArray())
+            foreach (IntPtr dialogHandle in PELLELIN_NORTENO.DialogBoxList.ToArray())
             {
-                CloseProgressBar(arr.ToInt64());
+                CloseProgressBar(dialogHandle.ToInt64());
             }
         }
 

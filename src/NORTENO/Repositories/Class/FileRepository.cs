@@ -60,28 +60,26 @@ namespace NORTENO.Repositories.Class
                 RemoteLocation = remoteLocation,
             };
 
-            string lFtpResult = null;
             try
             {
                 // The form is disposed only after its result has been read.
-                using (var trd = new frm_progressbar())
+                using (var progressForm = new frm_progressbar())
                 {
                     // Determine the screen size
                     var primaryScreenWidth = Screen.PrimaryScreen.WorkingArea.Width;
                     var primaryScreenHeight = Screen.PrimaryScreen.WorkingArea.Height;
                     // Calculate the x and y position to launch
-                    var x = primaryScreenWidth - trd.Width;
-                    var y = primaryScreenHeight - trd.Height;
-                    trd.mFTP_SETTINGS = ftpSettings;
-                    trd.mSessionOptions = lSessionOptions;
-                    trd.TopMost = true;
-                    trd.ShowInTaskbar = true;
-                    trd.SetDesktopLocation(x, y);
+                    var x = primaryScreenWidth - progressForm.Width;
+                    var y = primaryScreenHeight - progressForm.Height;
+                    progressForm.mFTP_SETTINGS = ftpSettings;
+                    progressForm.mSessionOptions = lSessionOptions;
+                    progressForm.TopMost = true;
+                    progressForm.ShowInTaskbar = true;
+                    progressForm.SetDesktopLocation(x, y);
                     // Blocks until the form closes, so mResult holds the form's final outcome when
                     // it is read.
-                    trd.ShowDialog();
-                    lFtpResult = trd.mResult;
-                    return lFtpResult;
+                    progressForm.ShowDialog();
+                    return progressForm.mResult;
                 }
             }
             catch (Exception ex)
@@ -251,7 +249,7 @@ namespace NORTENO.Repositories.Class
                         //check for error
                         if (!string.IsNullOrEmpty(uploadResult))
                         {
-                            Upload_failed(_dialog, hwndProgress, i, fileChunker, apiUrl, sessionSecretCode);
+                            UploadFailed(_dialog, hwndProgress, i, fileChunker, apiUrl, sessionSecretCode);
                             return $"{false}:{uploadResult}";
                         }
                         _dialog.SetProgressBar(hwndProgress, i, "Uploaded.", fileChunker.FileParts.Count);
@@ -294,7 +292,7 @@ namespace NORTENO.Repositories.Class
         /// Colours the bar red, deletes the temp parts, then sends a request with CancelUpload set
         /// and the same transport token.
         /// </summary>
-        private async void Upload_failed(IDialogRepository progressDialog, long hwndProgress, int i, FileChunkClass fileChunker, string apiUrl, string sessionSecretCode)
+        private async void UploadFailed(IDialogRepository progressDialog, long hwndProgress, int i, FileChunkClass fileChunker, string apiUrl, string sessionSecretCode)
         {
             try
             {
@@ -433,7 +431,7 @@ namespace NORTENO.Repositories.Class
 
                     // Sent only after Connect, because PROT P needs an open control connection.
                     // Its reply is not checked.
-                    if (option.EnableProtP) { var lRes = cl.Execute("PROT P"); }
+                    if (option.EnableProtP) { cl.Execute("PROT P"); }
 
                     cl.UploadFile(option.LocalPath, option.RemotePath, option.RemoteExistsOption, option.CreateRemoteDir, option.FtpVerifyOption, progress);
                 }
