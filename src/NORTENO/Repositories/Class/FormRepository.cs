@@ -204,7 +204,7 @@ namespace NORTENO.Repositories.Class
                 }
                 else
                 {
-                    PELLELIN_NORTENO.ListOfPaintableWindows.FirstOrDefault(f => f.WindowHandle == handle).Color = color;
+                    window.Color = color;
                 }
             }
             catch (Exception) { throw; }
